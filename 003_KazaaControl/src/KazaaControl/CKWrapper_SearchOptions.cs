@@ -23,6 +23,17 @@ namespace KazaaControl
 		public const byte OPTIONS_SOFTWARE  = 4;
 		public const byte OPTIONS_PLAYLISTS = 5;
 
+		/// <summary>The main categories as an enum, at the positions of the OPTIONS_ constants.</summary>
+		public enum OptionsIndexes : byte
+		{
+			AUDIO = OPTIONS_AUDIO,
+			VIDEO = OPTIONS_VIDEO,
+			IMAGES = OPTIONS_IMAGES,
+			DOCUMENTS = OPTIONS_DOCUMENTS,
+			SOFTWARE = OPTIONS_SOFTWARE,
+			PLAYLISTS = OPTIONS_PLAYLISTS
+		};
+
 		// Sub Categories
 		public const string SUBCAT_TITLE       = "Title";
 		/// <summary>
