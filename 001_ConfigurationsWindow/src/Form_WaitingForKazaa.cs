@@ -3,6 +3,7 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using KWConfig;
+using KazaaControl;
 using System.Threading;
 
 namespace ConfigurationsWindow

@@ -695,6 +695,8 @@ namespace ConfigurationsWindow
 	}
 
 
+    public delegate int CBTProc_Callback(int nCode, int wParam, int lParam);
+
     public class CMessageBoxHelper
     {
         private struct RECT

@@ -16,20 +16,13 @@ namespace KW.Tests
 	{
 		private const string URL = "tcp://localhost:18086/P2PClient";
 		private static readonly string Shared = Path.Combine(Path.GetTempPath(), "kw-shared-tests");
-		private static bool bChannel;
 		private readonly CKazaaApp app;
 		private readonly CConfig config;
 		private readonly P2PClient.CClient client;
 
 		public ControllerTests()
 		{
-			if (!bChannel)
-			{
-				Hashtable props = new Hashtable();
-				props["port"] = 18086;
-				ChannelServices.RegisterChannel(new TcpChannel(props, null, null), false);
-				bChannel = true;
-			}
+			EnsureChannel();
 			if (Directory.Exists(Shared)) Directory.Delete(Shared, true);
 			// A fresh client for each test.
 			client = new P2PClient.CClient(AppDomain.CurrentDomain.BaseDirectory, Shared);
@@ -38,6 +31,15 @@ namespace KW.Tests
 			config.Reset();
 			app = new CKazaaApp(config, URL);
 			app.CreateSessionSearchOptions("s1");
+		}
+
+		/// <summary>The tests' one channel: it serves the client stand-in hosted here and reaches the others.</summary>
+		internal static void EnsureChannel()
+		{
+			if (ChannelServices.RegisteredChannels.Length > 0) return;
+			Hashtable props = new Hashtable();
+			props["port"] = 18086;
+			ChannelServices.RegisterChannel(new TcpChannel(props, null, null), false);
 		}
 
 		public void Dispose()
