@@ -32,6 +32,17 @@ namespace ConfigurationsWindow
 			CConfig config = new CConfig();
 			config.Log += new LogEventHandler(Config_Log);
 
+			if (Array.IndexOf(args, "/presets") >= 0)
+			{
+				Application.Run(new Form_PresetSearchOptions(config.Details.Performance.PresetSearchOptions));
+				if (CConfig.bModified)
+				{
+					config.Write();
+					Console.WriteLine("Preset search options saved");
+				}
+				return 0;
+			}
+
 			CKazaaCollector collector = new CKazaaCollector();
 			string sError = collector.RetrieveConfigKazaaSettings();
 			CKazaaInfo client = collector[CKazaaCollector.FIRST_KAZAA];
