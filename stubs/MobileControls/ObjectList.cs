@@ -3,6 +3,7 @@ namespace System.Web.UI.MobileControls
 {
 	using System;
 	using System.Collections;
+	using System.Linq.Expressions;
 	using System.Web;
 	using System.Web.UI;
 
@@ -201,11 +202,22 @@ namespace System.Web.UI.MobileControls
 				Hashtable values = new Hashtable();
 				foreach (ObjectListField field in _fields)
 				{
-					object value = data.GetType().GetProperty(field.DataField).GetValue(data, null);
+					object value = ReadProperty(data, field.DataField);
 					values[field.DataField] = value == null ? "" : value.ToString();
 				}
 				_items.Add(new ObjectListItem(_items.Count, values));
 			}
+		}
+
+		/// <summary>
+		/// Reads a property through a compiled call, as code would: Mono's reflection cannot invoke
+		/// a getter on a remoting proxy.
+		/// </summary>
+		private static object ReadProperty(object data, string sProperty)
+		{
+			ParameterExpression parameter = Expression.Parameter(typeof(object), "data");
+			Expression body = Expression.Convert(Expression.Property(Expression.Convert(parameter, data.GetType()), sProperty), typeof(object));
+			return Expression.Lambda<Func<object, object>>(body, parameter).Compile()(data);
 		}
 
 		public void RaisePostBackEvent(string eventArgument)

@@ -783,7 +783,7 @@ namespace KMobile
 
             if (curOpt != null)
             {
-                if (curOpt.byEntryType == CKWrapper_SearchOptions.EntryType.TEXT_INPUT || curOpt.byEntryType == CKWrapper_SearchOptions.EntryType.RANGE_INPUT || curOpt.byEntryType == CKWrapper_SearchOptions.EntryType.DATE_RANGE_INPUT)
+                if (curOpt.byEntryType == CKWrapper_SearchOptions.EntryType.OPTIONS_INPUT_BOX_1 || curOpt.byEntryType == CKWrapper_SearchOptions.EntryType.OPTIONS_INPUT_BOX_2 || curOpt.byEntryType == CKWrapper_SearchOptions.EntryType.OPTIONS_INPUT_BOX_BOTH)
                 {
                     if (presetOpt != null && presetOpt.bBeingUsed)
                     {
@@ -1773,7 +1773,7 @@ namespace KMobile
 			EmptySessionExceptFor(SEARCH_OPTIONS);
 			EmptyViewStateExceptFor();
 
-			ViewState[SHUTDOWN] = CConfig.ShutdownStyle.SHUTDOWN_KW;
+			ViewState[SHUTDOWN] = CConfig.ShutdownStyle.CLOSE_KW;
             this.ActiveForm = Form_Shutdown;
 		}
 
@@ -1782,7 +1782,7 @@ namespace KMobile
 			EmptySessionExceptFor(SEARCH_OPTIONS);
 			EmptyViewStateExceptFor();
 
-			ViewState[SHUTDOWN] = CConfig.ShutdownStyle.SHUTDOWN_KAZAA_KW;
+			ViewState[SHUTDOWN] = CConfig.ShutdownStyle.CLOSE_KAZAA;
             this.ActiveForm = Form_Shutdown;
 		}
 
@@ -1791,7 +1791,7 @@ namespace KMobile
 			EmptySessionExceptFor(SEARCH_OPTIONS);
 			EmptyViewStateExceptFor();
 
-			ViewState[SHUTDOWN] = CConfig.ShutdownStyle.SHUTDOWN_ENTIRE_SYSTEM;
+			ViewState[SHUTDOWN] = CConfig.ShutdownStyle.CLOSE_SYSTEM;
             this.ActiveForm = Form_Shutdown;
 		}
 
@@ -1803,13 +1803,13 @@ namespace KMobile
 			{
 				switch ((CConfig.ShutdownStyle)ViewState[SHUTDOWN])
 				{
-					case CConfig.ShutdownStyle.SHUTDOWN_KW:
+					case CConfig.ShutdownStyle.CLOSE_KW:
 						this.lblShutdown.Text = "Shutdown KW?";
 						break;
-					case CConfig.ShutdownStyle.SHUTDOWN_KAZAA_KW:
+					case CConfig.ShutdownStyle.CLOSE_KAZAA:
 						this.lblShutdown.Text = "Shutdown Kazaa & KW?";
 						break;
-					case CConfig.ShutdownStyle.SHUTDOWN_ENTIRE_SYSTEM:
+					case CConfig.ShutdownStyle.CLOSE_SYSTEM:
 						this.lblShutdown.Text = "Shutdown entire system?";
 						break;
 				}
@@ -1826,10 +1826,10 @@ namespace KMobile
 			EmptyViewStateExceptFor(SHUTDOWN);
 			if (ViewState[SHUTDOWN] != null)
 			{
-				Config.AddLogEntry(Request.UserHostName, (CConfig.ShutdownStyle)ViewState[SHUTDOWN] == CConfig.ShutdownStyle.SHUTDOWN_KW ? "Shutdown Kazaa Wireless" : (CConfig.ShutdownStyle)ViewState[SHUTDOWN] == CConfig.ShutdownStyle.SHUTDOWN_KAZAA_KW ? "Shutdown Kazaa and Kazaa Wireless" : "Shutdown System", true);
+				Config.AddLogEntry(Request.UserHostName, (CConfig.ShutdownStyle)ViewState[SHUTDOWN] == CConfig.ShutdownStyle.CLOSE_KW ? "Shutdown Kazaa Wireless" : (CConfig.ShutdownStyle)ViewState[SHUTDOWN] == CConfig.ShutdownStyle.CLOSE_KAZAA ? "Shutdown Kazaa and Kazaa Wireless" : "Shutdown System", true);
 
 				Config.ShutdownNow((CConfig.ShutdownStyle)ViewState[SHUTDOWN]);
-				Config.AddLogEntry(Request.UserHostName, (CConfig.ShutdownStyle)ViewState[SHUTDOWN] == CConfig.ShutdownStyle.SHUTDOWN_KW ? "Shutting down Kazaa Wireless in 30 secs" : (CConfig.ShutdownStyle)ViewState[SHUTDOWN] == CConfig.ShutdownStyle.SHUTDOWN_KAZAA_KW ? "Shutting down Kazaa and Kazaa Wireless in 30 secs" : "Shutting down system in 30 secs", false);
+				Config.AddLogEntry(Request.UserHostName, (CConfig.ShutdownStyle)ViewState[SHUTDOWN] == CConfig.ShutdownStyle.CLOSE_KW ? "Shutting down Kazaa Wireless in 30 secs" : (CConfig.ShutdownStyle)ViewState[SHUTDOWN] == CConfig.ShutdownStyle.CLOSE_KAZAA ? "Shutting down Kazaa and Kazaa Wireless in 30 secs" : "Shutting down system in 30 secs", false);
                 this.ActiveForm = Form_Goodbye;
 			}
 			else
@@ -1929,11 +1929,11 @@ namespace KMobile
 			TextBox[] myTextBoxes = FindMatchingTextBoxControls(thisForm);
 			if (curOpt != null)
 			{
-				if (curOpt.byEntryType == CKWrapper_SearchOptions.EntryType.TEXT_INPUT || curOpt.byEntryType == CKWrapper_SearchOptions.EntryType.RANGE_INPUT || curOpt.byEntryType == CKWrapper_SearchOptions.EntryType.DATE_RANGE_INPUT)
+				if (curOpt.byEntryType == CKWrapper_SearchOptions.EntryType.OPTIONS_INPUT_BOX_1 || curOpt.byEntryType == CKWrapper_SearchOptions.EntryType.OPTIONS_INPUT_BOX_2 || curOpt.byEntryType == CKWrapper_SearchOptions.EntryType.OPTIONS_INPUT_BOX_BOTH)
 				{
 					if (myTextBoxes != null)
 					{
-						if (curOpt.byEntryType == CKWrapper_SearchOptions.EntryType.TEXT_INPUT || curOpt.byEntryType == CKWrapper_SearchOptions.EntryType.DATE_RANGE_INPUT)
+						if (curOpt.byEntryType == CKWrapper_SearchOptions.EntryType.OPTIONS_INPUT_BOX_1 || curOpt.byEntryType == CKWrapper_SearchOptions.EntryType.OPTIONS_INPUT_BOX_BOTH)
 						{
 							myTextBoxes[0].Text = myTextBoxes[0].Text.Trim();	//========Search Server throws error if space before or travels through quotes in XML GetRequest
 							if (myTextBoxes[0].Text.Length > 0)
@@ -1950,7 +1950,7 @@ namespace KMobile
 						// DateRange uses 1 and 2. Originally thought you needed to first check range_input like browser does but
 						// after opening up to public if anyone enters range first then the next range up won't
 
-						if (curOpt.byEntryType == CKWrapper_SearchOptions.EntryType.RANGE_INPUT || curOpt.byEntryType == CKWrapper_SearchOptions.EntryType.DATE_RANGE_INPUT)
+						if (curOpt.byEntryType == CKWrapper_SearchOptions.EntryType.OPTIONS_INPUT_BOX_2 || curOpt.byEntryType == CKWrapper_SearchOptions.EntryType.OPTIONS_INPUT_BOX_BOTH)
 						{
 							myTextBoxes[1].Text = myTextBoxes[1].Text.Trim();	//========Search Server throws error if space before or travels through quotes in XML GetRequest
 							if (myTextBoxes[1].Text.Length > 0)
@@ -1970,7 +1970,7 @@ namespace KMobile
 					if (mySelections != null)
 					{
 						bool bAnySelected = false;
-						if (curOpt.byEntryType == CKWrapper_SearchOptions.EntryType.COMBO_INPUT || curOpt.byEntryType == CKWrapper_SearchOptions.EntryType.COMBO_COMBO_INPUT)
+						if (curOpt.byEntryType == CKWrapper_SearchOptions.EntryType.OPTIONS_DROP_DOWN_1 || curOpt.byEntryType == CKWrapper_SearchOptions.EntryType.OPTIONS_DROP_DOWN_BOTH)
 						{
 							if (mySelections[0].SelectedIndex != -1)//===If "nothing" selected don't save.
 							{
@@ -1994,7 +1994,7 @@ namespace KMobile
 							}
 						}
 
-						if (curOpt.byEntryType == CKWrapper_SearchOptions.EntryType.SCROLL_INPUT || curOpt.byEntryType == CKWrapper_SearchOptions.EntryType.COMBO_COMBO_INPUT)
+						if (curOpt.byEntryType == CKWrapper_SearchOptions.EntryType.OPTIONS_DROP_DOWN_2 || curOpt.byEntryType == CKWrapper_SearchOptions.EntryType.OPTIONS_DROP_DOWN_BOTH)
 						{
 							if (!bAnySelected && mySelections[1].SelectedIndex != -1)
 							{
@@ -2081,11 +2081,11 @@ namespace KMobile
 
 			if (curOpt != null && preOpt != null)
 			{
-				if (curOpt.byEntryType == CKWrapper_SearchOptions.EntryType.TEXT_INPUT || curOpt.byEntryType == CKWrapper_SearchOptions.EntryType.RANGE_INPUT || curOpt.byEntryType == CKWrapper_SearchOptions.EntryType.DATE_RANGE_INPUT)
+				if (curOpt.byEntryType == CKWrapper_SearchOptions.EntryType.OPTIONS_INPUT_BOX_1 || curOpt.byEntryType == CKWrapper_SearchOptions.EntryType.OPTIONS_INPUT_BOX_2 || curOpt.byEntryType == CKWrapper_SearchOptions.EntryType.OPTIONS_INPUT_BOX_BOTH)
 				{
 					if (myTextBoxes != null)
 					{
-						if (curOpt.byEntryType == CKWrapper_SearchOptions.EntryType.TEXT_INPUT || curOpt.byEntryType == CKWrapper_SearchOptions.EntryType.DATE_RANGE_INPUT)
+						if (curOpt.byEntryType == CKWrapper_SearchOptions.EntryType.OPTIONS_INPUT_BOX_1 || curOpt.byEntryType == CKWrapper_SearchOptions.EntryType.OPTIONS_INPUT_BOX_BOTH)
 						{
 							if (preOpt != null && preOpt.bBeingUsed)
 							{
@@ -2098,7 +2098,7 @@ namespace KMobile
 							}
 						}
 
-						if (curOpt.byEntryType == CKWrapper_SearchOptions.EntryType.RANGE_INPUT || curOpt.byEntryType == CKWrapper_SearchOptions.EntryType.DATE_RANGE_INPUT)
+						if (curOpt.byEntryType == CKWrapper_SearchOptions.EntryType.OPTIONS_INPUT_BOX_2 || curOpt.byEntryType == CKWrapper_SearchOptions.EntryType.OPTIONS_INPUT_BOX_BOTH)
 						{
 							if (preOpt != null && preOpt.bBeingUsed)
 							{
@@ -2116,7 +2116,7 @@ namespace KMobile
 				{
 					if (mySelections != null)
 					{
-						if (curOpt.byEntryType == CKWrapper_SearchOptions.EntryType.COMBO_INPUT || curOpt.byEntryType == CKWrapper_SearchOptions.EntryType.COMBO_COMBO_INPUT)
+						if (curOpt.byEntryType == CKWrapper_SearchOptions.EntryType.OPTIONS_DROP_DOWN_1 || curOpt.byEntryType == CKWrapper_SearchOptions.EntryType.OPTIONS_DROP_DOWN_BOTH)
 						{
                             if (preOpt != null && preOpt.bBeingUsed && preOpt.sUserInput1.Length > 0)
 							{
@@ -2129,7 +2129,7 @@ namespace KMobile
 							}
 						}
 
-						if (curOpt.byEntryType == CKWrapper_SearchOptions.EntryType.SCROLL_INPUT || curOpt.byEntryType == CKWrapper_SearchOptions.EntryType.COMBO_COMBO_INPUT)
+						if (curOpt.byEntryType == CKWrapper_SearchOptions.EntryType.OPTIONS_DROP_DOWN_2 || curOpt.byEntryType == CKWrapper_SearchOptions.EntryType.OPTIONS_DROP_DOWN_BOTH)
 						{
 							if (preOpt != null && preOpt.bBeingUsed && preOpt.sUserInput2.Length > 0)
 							{

@@ -1,0 +1,1 @@
+<%@ Application Inherits="KMobile.Global" Language="C#" %>
