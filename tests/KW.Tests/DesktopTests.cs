@@ -33,17 +33,20 @@ namespace KW.Tests
 			info.WorkingDirectory = sFolder;
 			info.UseShellExecute = false;
 			info.RedirectStandardOutput = true;
+			info.RedirectStandardError = true;
 			info.EnvironmentVariables["MONO_IOMAP"] = "all";
 			Process process = Process.Start(info);
 			process.OutputDataReceived += delegate(object sender, DataReceivedEventArgs e) { lock (output) output.WriteLine(e.Data); };
+			process.ErrorDataReceived += delegate(object sender, DataReceivedEventArgs e) { lock (output) output.WriteLine(e.Data); };
 			process.BeginOutputReadLine();
+			process.BeginErrorReadLine();
 			return process;
 		}
 
 		internal static void WaitFor(StringWriter output, string sText, int nSeconds)
 		{
 			for (int i = 0; i < nSeconds * 10 && !output.ToString().Contains(sText); i++) Thread.Sleep(100);
-			Assert.Contains(sText, output.ToString());
+			Assert.True(output.ToString().Contains(sText), "no " + sText + " in: " + output);
 		}
 
 		private static string Entries(string sRest)

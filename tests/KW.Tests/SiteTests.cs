@@ -1,0 +1,234 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Runtime.Serialization.Formatters.Binary;
+using System.Text;
+using System.Text.RegularExpressions;
+using System.Threading;
+using System.Web;
+using KazaaControl;
+using KWConfig;
+using Xunit;
+
+namespace KW.Tests
+{
+	/// <summary>A phone's browser: keeps its session cookie, follows links and posts the shown form.</summary>
+	public class Phone
+	{
+		public const string Url = "http://127.0.0.1:8080/MobileWebForm.aspx";
+		private readonly CookieContainer cookies = new CookieContainer();
+		private readonly string userAgent;
+		public string Html = "";
+
+		public Phone(string sUserAgent = "Mozilla/5.0 (Linux; Android 10; Phone) Mobile Safari")
+		{
+			userAgent = sUserAgent;
+		}
+
+		public string SessionID
+		{
+			get { return cookies.GetCookies(new Uri(Url))["ASP.NET_SessionId"].Value; }
+		}
+
+		public Phone Get(string sUrl = Url)
+		{
+			return Send((HttpWebRequest)WebRequest.Create(new Uri(new Uri(Url), sUrl)), null);
+		}
+
+		/// <summary>Follows the link with this text.</summary>
+		public Phone Follow(string sText)
+		{
+			Match link = Regex.Match(Html, "<a href=\"([^\"]*)\">" + Regex.Escape(HttpUtility.HtmlEncode(sText)) + "</a>");
+			Assert.True(link.Success, "no link " + sText + " in " + Html);
+			return Get(HttpUtility.HtmlDecode(link.Groups[1].Value));
+		}
+
+		/// <summary>Posts the shown form with these name=value pairs (a button's name and text among them).</summary>
+		public Phone Post(params string[] asFields)
+		{
+			StringBuilder body = new StringBuilder("__VIEWSTATE=" + Regex.Match(Html, "name=\"__VIEWSTATE\" value=\"([^\"]*)\"").Groups[1].Value);
+			foreach (string sField in asFields)
+			{
+				string[] pair = sField.Split(new char[] {'='}, 2);
+				body.Append("&" + HttpUtility.UrlEncode(pair[0]) + "=" + HttpUtility.UrlEncode(pair[1]));
+			}
+			HttpWebRequest request = (HttpWebRequest)WebRequest.Create(Url);
+			request.Method = "POST";
+			request.ContentType = "application/x-www-form-urlencoded";
+			return Send(request, Encoding.UTF8.GetBytes(body.ToString()));
+		}
+
+		private Phone Send(HttpWebRequest request, byte[] body)
+		{
+			request.UserAgent = userAgent;
+			request.CookieContainer = cookies;
+			request.Timeout = 60000;
+			request.KeepAlive = false;
+			if (body != null)
+			{
+				using (Stream stream = request.GetRequestStream()) stream.Write(body, 0, body.Length);
+			}
+			using (HttpWebResponse response = (HttpWebResponse)request.GetResponse())
+			using (StreamReader reader = new StreamReader(response.GetResponseStream()))
+			{
+				Html = reader.ReadToEnd();
+			}
+			return this;
+		}
+
+		public bool Shows(string sText)
+		{
+			return Html.Contains(HttpUtility.HtmlEncode(sText));
+		}
+	}
+
+	/// <summary>Serves the site (run-site.sh) for the site's tests and runs the desktop program it reaches.</summary>
+	public class SiteFixture : IDisposable
+	{
+		private static readonly string Root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", ".."));
+		private readonly string runDir = Path.Combine(Path.GetTempPath(), "kw-site-" + Guid.NewGuid().ToString("N"));
+		public Process Desktop;
+		public StringWriter DesktopOutput;
+		public string DesktopFolder;
+
+		public SiteFixture()
+		{
+			ControllerTests.EnsureChannel();
+			RunScript("");
+			// The first request compiles the page.
+			for (int i = 0; i < 60; i++)
+			{
+				try { new Phone().Get(); return; }
+				catch (WebException e)
+				{
+					// An error response holds its connection until closed.
+					if (e.Response != null) e.Response.Close();
+					Thread.Sleep(1000);
+				}
+			}
+		}
+
+		private void RunScript(string sArgs)
+		{
+			ProcessStartInfo info = new ProcessStartInfo("sh", Path.Combine(Root, "002_KMobile", "run-site.sh") + " " + sArgs);
+			info.UseShellExecute = false;
+			info.EnvironmentVariables["RUN_DIR"] = runDir;
+			Process.Start(info).WaitForExit();
+		}
+
+		public CConfig Config
+		{
+			get { return (CConfig)Activator.GetObject(typeof(CConfig), "tcp://localhost:8085/CConfig"); }
+		}
+
+		public CKazaaApp App
+		{
+			get { return (CKazaaApp)Activator.GetObject(typeof(CKazaaApp), "tcp://localhost:8085/CKazaaApp"); }
+		}
+
+		/// <summary>Starts the desktop program on the site's ports, unless it runs, with room for many sessions.</summary>
+		public void EnsureDesktop()
+		{
+			if (Desktop != null && !Desktop.HasExited) return;
+			DesktopFolder = DesktopTests.DesktopCopy(8085);
+			CConfigFile settings = new CConfigFile();
+			settings.Initialize();
+			settings.Login.nMaxUsers = 1000;
+			using (FileStream fs = File.Create(Path.Combine(DesktopFolder, "kw.cfg"))) new BinaryFormatter().Serialize(fs, settings);
+			DesktopOutput = new StringWriter();
+			Desktop = DesktopTests.Run(DesktopFolder, "ConfigurationsWindow.exe", "", DesktopOutput);
+			DesktopTests.WaitFor(DesktopOutput, "Online", 30);
+		}
+
+		public void StopDesktop()
+		{
+			// The client holds the program's output open, so only a wait with a limit returns.
+			Process.Start("pkill", "-f P2PClient.exe").WaitForExit();
+			if (Desktop != null && !Desktop.HasExited)
+			{
+				Desktop.Kill();
+				Desktop.WaitForExit(10000);
+			}
+		}
+
+		public void Dispose()
+		{
+			StopDesktop();
+			RunScript("stop");
+		}
+	}
+
+	/// <summary>J17-J22: the mobile site end to end, over HTTP with a phone's user agent.</summary>
+	public class SiteTests : IClassFixture<SiteFixture>
+	{
+		private readonly SiteFixture site;
+
+		public SiteTests(SiteFixture fixture)
+		{
+			site = fixture;
+			site.EnsureDesktop();
+		}
+
+		private Phone LoggedIn()
+		{
+			Phone phone = new Phone().Get();
+			Assert.True(phone.Shows("Search for:"), phone.Html);
+			return phone;
+		}
+
+		[Fact]
+		public void GatesNotOnlineNotMobileTooManyUsersAndPassword()
+		{
+			Assert.Contains("kw.jpg", new Phone("Mozilla/5.0 (X11; Linux x86_64) Firefox/120.0").Get().Html);
+
+			site.Config.Details.Login.nMaxUsers = 0;
+			Assert.True(new Phone().Get().Shows("Too many users"));
+			site.Config.Details.Login.nMaxUsers = 1000;
+
+			CSiteAuthenticating authentication = site.Config.Details.Login.Authentication;
+			authentication.sPassword = "secret";
+			authentication.bPasswordRequired = true;
+			try
+			{
+				Phone phone = new Phone().Get();
+				Assert.Contains("tbPassword", phone.Html);
+				Assert.False(phone.Shows("Wrong password"));
+				phone.Post("tbPassword=guess", "cmdPass=Login");
+				Assert.True(phone.Shows("Wrong password, try again."));
+				phone.Post("tbPassword=secret", "cmdPass=Login");
+				Assert.True(phone.Shows("Search for:"));
+			}
+			finally
+			{
+				authentication.bPasswordRequired = false;
+			}
+
+			site.StopDesktop();
+			Assert.True(new Phone().Get().Shows("The service is not online."));
+		}
+
+		[Fact]
+		public void SearchRefusesEmptyTextListsMatchesAndDownloadsOne()
+		{
+			Phone phone = LoggedIn();
+			Assert.True(phone.Shows("Mobile Transfers"));
+			phone.Post("tbSearchFor= ", "slSearchStyle=0", "slSearchType=0", "cmdSearchNow=Search");
+			Assert.True(phone.Shows("Enter the text to search for."));
+
+			phone.Post("tbSearchFor=a", "slSearchStyle=1", "slSearchType=1", "cmdSearchNow=Search");
+			Assert.True(phone.Shows("04 Matches"));
+			Assert.True(phone.Html.IndexOf("Blue Train") < phone.Html.IndexOf("Rock Anthem"));
+
+			phone.Follow("Blue Train");
+			Assert.True(phone.Shows("Album: Night Songs"));
+			Assert.False(phone.Shows("Resolution:"));
+			phone.Follow("Download");
+			Assert.True(phone.Shows("Downloading:"));
+			Assert.Contains("Blue Train", phone.Html);
+
+			Assert.Contains(site.App.GetWhatsDownloading("", CKazaaApp.enumTransfersSet.TRANSFERS_ALL, 0).ToArray(), f => ((CKWrapper_DownloadingFile)f).Title == "Blue Train");
+			site.App.CancelAllDownloads("");
+		}
+	}
+}
