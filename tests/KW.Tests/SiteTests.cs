@@ -230,5 +230,136 @@ namespace KW.Tests
 			Assert.Contains(site.App.GetWhatsDownloading("", CKazaaApp.enumTransfersSet.TRANSFERS_ALL, 0).ToArray(), f => ((CKWrapper_DownloadingFile)f).Title == "Blue Train");
 			site.App.CancelAllDownloads("");
 		}
+			private Phone OptionsMenu(Phone phone, string sType)
+		{
+			phone.Follow("Search Options").Follow(sType);
+			Assert.True(phone.Shows(sType + " Options"), phone.Html);
+			return phone;
+		}
+
+		[Fact]
+		public void SearchOptionsAddReviewRemoveResetAndApply()
+		{
+			CItemOption yearPreset = ((CItemOption[])site.Config.Details.Performance.PresetSearchOptions[CKWrapper_SearchOptions.OPTIONS_AUDIO])[CKWrapper_SearchOptions.ITEM_OA_YEAR];
+			yearPreset.sUserInput1 = "1990";
+			yearPreset.sUserInput2 = "2005";
+			yearPreset.bBeingUsed = true;
+			try
+			{
+				Phone phone = OptionsMenu(LoggedIn(), "Audio");
+				phone.Follow("Add").Follow("Category");
+				Assert.Contains("slCategoryAudio", phone.Html);
+				Assert.DoesNotContain("slCategoryVideo", phone.Html);
+				phone.Post("slCategoryAudio=3", "cmdAcceptCategory=Accept");
+				phone.Follow("Artist").Post("tbArtist= quartet ", "cmdAcceptArtist=Accept");
+				phone.Follow("Back").Follow("Review");
+				Assert.True(phone.Shows("Category: Jazz"), phone.Html);
+				Assert.True(phone.Shows("Artist: quartet"));
+				Assert.True(phone.Shows("Year: 1990 2005"));
+
+				phone.Follow("Back").Follow("Back").Follow("Back");
+				phone.Post("tbSearchFor=a", "slSearchStyle=0", "slSearchType=1", "cmdSearchNow=Search");
+				Assert.True(phone.Shows("01 Matches"), phone.Html);
+				Assert.Contains("Blue Train", phone.Html);
+
+				phone.Follow("Back");
+				OptionsMenu(phone, "Audio").Follow("Remove");
+				Assert.True(phone.Shows("Category: Jazz"));
+				// The list shows the options in use in table order: Artist, then Category.
+				phone.Post("slRemove=1", "cmdRemove=Remove");
+				phone.Follow("Review");
+				Assert.False(phone.Shows("Category: Jazz"));
+				Assert.True(phone.Shows("Artist: quartet"));
+
+				phone.Follow("Back").Follow("Reset");
+				Assert.True(phone.Shows("Reset Audio option fields?"));
+				phone.Post("cmdReset=Reset").Follow("Review");
+				Assert.False(phone.Shows("Artist: quartet"));
+				Assert.True(phone.Shows("Year: 1990 2005"));
+			}
+			finally
+			{
+				yearPreset.bBeingUsed = false;
+			}
+		}
+
+		private uint Handle(string sTitle)
+		{
+			foreach (CKWrapper_SearchMatch match in site.App.Search("", sTitle, 0, 0)) return match.GetKazaaFileHandle();
+			throw new InvalidOperationException(sTitle);
+		}
+
+		[Fact]
+		public void TransferListsRefreshCancelCompletedAndClear()
+		{
+			site.App.Download("", Handle("Mountain Chase"));
+			site.App.Download("", Handle("Chanson Douce"));
+			site.App.Download("", Handle("Quick Tune"));
+			Thread.Sleep(500);
+
+			Phone phone = LoggedIn().Follow("Transfers").Follow("Downloads");
+			Assert.True(phone.Follow("All").Shows("03 Files"));
+			phone.Follow("Back");
+			Assert.True(phone.Follow("Active").Shows("01 Files"));
+			Assert.Contains("Mountain Chase", phone.Html);
+			phone.Follow("Back").Follow("Waiting");
+			Assert.True(phone.Shows("01 Files"));
+			Assert.Contains("Chanson Douce", phone.Html);
+
+			phone.Follow("Back").Follow("All").Follow("Mountain Chase");
+			Assert.False(phone.Shows("Title: Mountain Chase"));
+			phone.Follow("Refresh");
+			Assert.True(phone.Shows("Status: Downloading"), phone.Html);
+			phone.Follow("Preview");
+			Assert.True(phone.Shows("No preview on this device."));
+			phone.Follow("Back").Follow("Mountain Chase").Follow("Cancel");
+			phone.Post("cmdCancelDownload=Cancel it");
+			Assert.True(phone.Shows("02 Files"), phone.Html);
+
+			phone.Follow("Back").Follow("Cancel All").Post("cmdCancelDownloads=Cancel all");
+			Assert.Empty(site.App.GetWhatsDownloading("", CKazaaApp.enumTransfersSet.TRANSFERS_WAITING, 0));
+
+			phone.Follow("Back").Follow("Completed").Follow("Show completed");
+			Assert.True(phone.Shows("01 Files"));
+			phone.Follow("Quick Tune");
+			Assert.True(phone.Shows("Type: Audio"));
+			phone.Follow("Play/View");
+			Assert.True(phone.Shows("This device cannot play or view the file."));
+
+			phone.Follow("Back").Follow("Back").Follow("Clear completed").Post("cmdClearCompleted=Clear");
+			Assert.True(phone.Shows("Show completed"));
+			Assert.Empty(site.App.GetWhatsDownloading("", CKazaaApp.enumTransfersSet.TRANSFERS_ALL, 0));
+		}
+
+		[Theory]
+		[InlineData("Shutdown program", "Shutdown KW?", "CLOSE_KW")]
+		[InlineData("Shutdown client and program", "Shutdown Kazaa & KW?", "CLOSE_KAZAA")]
+		[InlineData("Shutdown system", "Shutdown entire system?", "CLOSE_SYSTEM")]
+		public void EachShutdownIsConfirmedReachesTheProgramAndSaysGoodbye(string sChoice, string sQuestion, string sStyle)
+		{
+			Phone phone = LoggedIn().Follow("Shutdown").Follow(sChoice);
+			Assert.True(phone.Shows(sQuestion), phone.Html);
+			phone.Post("cmdShutdown=Yes");
+			Assert.True(phone.Shows("Goodbye."));
+
+			DesktopTests.WaitFor(site.DesktopOutput, "Shutdown requested: " + sStyle, 10);
+			Assert.True(site.Desktop.WaitForExit(15000));
+			if (sStyle == "CLOSE_KAZAA") DesktopTests.WaitFor(site.DesktopOutput, "P2PClient stand-in closed", 10);
+			if (sStyle == "CLOSE_SYSTEM") Assert.True(File.Exists(Path.Combine(site.DesktopFolder, "shutdown-requests.log")));
+			site.StopDesktop();
+		}
+
+		[Fact]
+		public void ASessionsOptionsAreCreatedAndRemovedWithIt()
+		{
+			Phone phone = LoggedIn();
+			Assert.NotNull(site.App.GetSessionSearchOptions(phone.SessionID));
+
+			phone.Follow("Logout");
+			Assert.True(phone.Shows("You are logged out."));
+			// Logout shortens the session to a minute.
+			for (int i = 0; i < 90 && site.App.GetSessionSearchOptions(phone.SessionID) != null; i++) Thread.Sleep(2000);
+			Assert.Null(site.App.GetSessionSearchOptions(phone.SessionID));
+		}
 	}
 }
