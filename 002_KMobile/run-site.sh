@@ -1,8 +1,9 @@
 #!/bin/sh
 # Serves the mobile site (src/KMobile, built by `dotnet build KW.slnx`) with Mono's ASP.NET FastCGI
 # server behind nginx on 127.0.0.1:8080. `run-site.sh stop` stops both.
-# SITE_PORT, FASTCGI_PORT and RUN_DIR change the port, the FastCGI port and the folder for logs and pids.
-SITE=$(cd "$(dirname "$0")/src/KMobile" && pwd)
+# SITE_DIR, SITE_PORT, FASTCGI_PORT and RUN_DIR change the site's folder, the port, the FastCGI port
+# and the folder for logs and pids.
+SITE=${SITE_DIR:-$(cd "$(dirname "$0")/src/KMobile" && pwd)}
 PORT=${SITE_PORT:-8080}
 FCGI=${FASTCGI_PORT:-9000}
 RUN=${RUN_DIR:-/tmp/kmobile-site}

@@ -86,7 +86,7 @@ namespace KW.Tests
 	/// <summary>Serves the site (run-site.sh) for the site's tests and runs the desktop program it reaches.</summary>
 	public class SiteFixture : IDisposable
 	{
-		private static readonly string Root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", ".."));
+		internal static readonly string Root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", ".."));
 		private readonly string runDir = Path.Combine(Path.GetTempPath(), "kw-site-" + Guid.NewGuid().ToString("N"));
 		public Process Desktop;
 		public StringWriter DesktopOutput;

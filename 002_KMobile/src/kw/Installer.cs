@@ -29,9 +29,9 @@ namespace kw
             // A missing parameter becomes an empty string and is rejected below.
             string    strConfigToolParameter   = (Context.Parameters["KW_CONFIG"] ?? "").ToLower().Trim(); 
             string    strExeFilePathName       = Path.GetDirectoryName(asmExecuting.Location);
-                      // Drops a trailing \bin so kw.config is found beside the bin folder, e.g.
+                      // Drops a trailing \bin or /bin so kw.config is found beside the bin folder, e.g.
                       // C:\site\bin becomes C:\site.
-                      strExeFilePathName       = Regex.Replace(strExeFilePathName, @"\\bin$", "");
+                      strExeFilePathName       = Regex.Replace(strExeFilePathName, @"[\\/]bin$", "");
 
             //  ---------------------------------------------------
             //  If nothing was passed in, error out.
