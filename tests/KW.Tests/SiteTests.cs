@@ -350,16 +350,20 @@ namespace KW.Tests
 		}
 
 		[Fact]
-		public void ASessionsOptionsAreCreatedAndRemovedWithIt()
+		public void EachSessionGetsItsOwnSearchOptions()
 		{
-			Phone phone = LoggedIn();
-			Assert.NotNull(site.App.GetSessionSearchOptions(phone.SessionID));
+			// Mono's ASP.NET never raises Session_End for in-process sessions, so only the start is seen.
+			Phone first = LoggedIn();
+			Phone second = LoggedIn();
+			Assert.NotEqual(first.SessionID, second.SessionID);
 
-			phone.Follow("Logout");
-			Assert.True(phone.Shows("You are logged out."));
-			// Logout shortens the session to a minute.
-			for (int i = 0; i < 90 && site.App.GetSessionSearchOptions(phone.SessionID) != null; i++) Thread.Sleep(2000);
-			Assert.Null(site.App.GetSessionSearchOptions(phone.SessionID));
+			CKWrapper_SearchOptions options = site.App.GetSessionSearchOptions(first.SessionID);
+			Assert.NotNull(options);
+			options[CKWrapper_SearchOptions.OPTIONS_VIDEO][0].bBeingUsed = true;
+			Assert.False(site.App.GetSessionSearchOptions(second.SessionID)[CKWrapper_SearchOptions.OPTIONS_VIDEO][0].bBeingUsed);
+
+			first.Follow("Logout");
+			Assert.True(first.Shows("You are logged out."));
 		}
 	}
 }
