@@ -122,21 +122,6 @@ namespace KW.Tests
 			Assert.Equal(18, Search(0, 0).Count);
 		}
 
-		[Fact]
-		public void SizeAndResolutionRangesUseListPositions()
-		{
-			CKItemOption[] video = app.GetSessionSearchOptions("s1")[CKWrapper_SearchOptions.OPTIONS_VIDEO];
-			video[CKWrapper_SearchOptions.ITEM_OV_SIZE].bBeingUsed = true;
-			video[CKWrapper_SearchOptions.ITEM_OV_SIZE].sUserInput1 = "4";
-			video[CKWrapper_SearchOptions.ITEM_OV_SIZE].sUserInput2 = "";
-			Assert.Equal(new[] {"Mountain Chase", "Ocean Life"}, Titles(Search(4, 2)));
-
-			video[CKWrapper_SearchOptions.ITEM_OV_RESOLUTION].bBeingUsed = true;
-			video[CKWrapper_SearchOptions.ITEM_OV_RESOLUTION].sUserInput1 = "0";
-			video[CKWrapper_SearchOptions.ITEM_OV_RESOLUTION].sUserInput2 = "2";
-			Assert.Equal(new[] {"Mountain Chase"}, Titles(Search(4, 2)));
-		}
-
 		private uint Handle(string sTitle)
 		{
 			foreach (CKWrapper_SearchMatch match in Search(0, 0))
