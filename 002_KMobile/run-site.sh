@@ -11,6 +11,11 @@ RUN=${RUN_DIR:-/tmp/kmobile-site}
 if [ "$1" = "stop" ]; then
 	nginx -c "$RUN/nginx.conf" -p "$RUN" -s stop 2>/dev/null
 	[ -f "$RUN/fastcgi.pid" ] && kill "$(cat "$RUN/fastcgi.pid")" 2>/dev/null
+	# Both have let go of their ports before this returns, so that a start may follow at once.
+	for i in $(seq 50); do
+		[ -f "$RUN/nginx.pid" ] || kill -0 "$(cat "$RUN/fastcgi.pid" 2>/dev/null)" 2>/dev/null || break
+		sleep 0.2
+	done
 	exit 0
 fi
 

@@ -95,11 +95,23 @@ namespace KW.Tests
 		public SiteFixture()
 		{
 			ControllerTests.EnsureChannel();
+			StartSite();
+		}
+
+		/// <summary>Starts the site afresh, with no sessions, and waits until its page answers.</summary>
+		public void StartSite()
+		{
+			RunScript("stop");
 			RunScript("");
-			// The first request compiles the page.
+			// The first request compiles the page; its phone logs out again where it gets in.
 			for (int i = 0; i < 60; i++)
 			{
-				try { new Phone().Get(); return; }
+				try
+				{
+					Phone phone = new Phone().Get();
+					if (phone.Shows("Search for:")) phone.Follow("Logout");
+					return;
+				}
 				catch (WebException e)
 				{
 					// An error response holds its connection until closed.
@@ -180,11 +192,21 @@ namespace KW.Tests
 		[Fact]
 		public void GatesNotOnlineNotMobileTooManyUsersAndPassword()
 		{
-			Assert.Contains("kw.jpg", new Phone("Mozilla/5.0 (X11; Linux x86_64) Firefox/120.0").Get().Html);
+			// With nMaxUsers at 2 on a site with no sessions, the second phone gets in and the third is refused.
+			site.StartSite();
+			site.Config.Details.Login.nMaxUsers = 2;
+			try
+			{
+				LoggedIn();
+				LoggedIn();
+				Assert.True(new Phone().Get().Shows("Too many users"));
+			}
+			finally
+			{
+				site.Config.Details.Login.nMaxUsers = 1000;
+			}
 
-			site.Config.Details.Login.nMaxUsers = 0;
-			Assert.True(new Phone().Get().Shows("Too many users"));
-			site.Config.Details.Login.nMaxUsers = 1000;
+			Assert.Contains("kw.jpg", new Phone("Mozilla/5.0 (X11; Linux x86_64) Firefox/120.0").Get().Html);
 
 			CSiteAuthenticating authentication = site.Config.Details.Login.Authentication;
 			authentication.sPassword = "secret";
@@ -350,20 +372,32 @@ namespace KW.Tests
 		}
 
 		[Fact]
-		public void EachSessionGetsItsOwnSearchOptions()
+		public void EachSessionGetsItsOwnSearchOptionsUntilItLogsOut()
 		{
-			// Mono's ASP.NET never raises Session_End for in-process sessions, so only the start is seen.
-			Phone first = LoggedIn();
-			Phone second = LoggedIn();
-			Assert.NotEqual(first.SessionID, second.SessionID);
+			// Two phones fill a fresh site; a logout ends its session, so its place and its options go.
+			site.StartSite();
+			site.Config.Details.Login.nMaxUsers = 2;
+			try
+			{
+				Phone first = LoggedIn();
+				Phone second = LoggedIn();
+				string sFirstID = first.SessionID;
+				Assert.NotEqual(sFirstID, second.SessionID);
 
-			CKWrapper_SearchOptions options = site.App.GetSessionSearchOptions(first.SessionID);
-			Assert.NotNull(options);
-			options[CKWrapper_SearchOptions.OPTIONS_VIDEO][0].bBeingUsed = true;
-			Assert.False(site.App.GetSessionSearchOptions(second.SessionID)[CKWrapper_SearchOptions.OPTIONS_VIDEO][0].bBeingUsed);
+				CKWrapper_SearchOptions options = site.App.GetSessionSearchOptions(sFirstID);
+				Assert.NotNull(options);
+				options[CKWrapper_SearchOptions.OPTIONS_VIDEO][0].bBeingUsed = true;
+				Assert.False(site.App.GetSessionSearchOptions(second.SessionID)[CKWrapper_SearchOptions.OPTIONS_VIDEO][0].bBeingUsed);
 
-			first.Follow("Logout");
-			Assert.True(first.Shows("You are logged out."));
+				first.Follow("Logout");
+				Assert.True(first.Shows("You are logged out."));
+				Assert.Null(site.App.GetSessionSearchOptions(sFirstID));
+				LoggedIn();
+			}
+			finally
+			{
+				site.Config.Details.Login.nMaxUsers = 1000;
+			}
 		}
 	}
 }

@@ -448,7 +448,7 @@ namespace KMobile
 			Config = (CConfig)Application[CONFIG];
 			KazaaApp = (CKazaaApp)Application[KAZAA_APP];
 
-			if (!IsPostBack && ((int)Application[SESSION_COUNT]) >= Config.Details.Login.nMaxUsers)
+			if (!IsPostBack && ((int)Application[SESSION_COUNT]) > Config.Details.Login.nMaxUsers)
 			{
 				MobilePage mp = this;
                 mp.ActiveForm = Form_MaxReached;
@@ -1840,7 +1840,7 @@ namespace KMobile
 
 		private void KazaaWireless_NotReady(object sender, System.EventArgs e)
 		{
-			this.Session.Timeout = 1;//============Destroys Session, not screen.
+			this.Session.Abandon();//============Ends the Session at once, not the screen.
 		}
 
 		private void EmptyViewStateExceptFor(params string[] Excludes)
