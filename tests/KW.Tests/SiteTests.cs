@@ -216,6 +216,9 @@ namespace KW.Tests
 				Phone phone = new Phone().Get();
 				Assert.Contains("tbPassword", phone.Html);
 				Assert.False(phone.Shows("Wrong password"));
+				// A switch to another form, as the menus' links post it, is not raised before the password is given.
+				phone.Post("__EVENTTARGET=Form_Password", "__EVENTARGUMENT=Form_ShutdownMenu");
+				Assert.Contains("tbPassword", phone.Html);
 				phone.Post("tbPassword=guess", "cmdPass=Login");
 				Assert.True(phone.Shows("Wrong password, try again."));
 				phone.Post("tbPassword=secret", "cmdPass=Login");

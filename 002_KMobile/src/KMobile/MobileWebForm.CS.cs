@@ -29,6 +29,7 @@ namespace KMobile
         private const string        COMPLETED               = "COMPLETED";
         private const string		SEARCH_RESULTS			= "SEARCH_RESULTS";
         private const string        SHUTDOWN                = "SHUTDOWN";
+        private const string        PASSWORD_GIVEN          = "PASSWORD_GIVEN";
 
 		private CConfig				Config;
 		private CKazaaApp			KazaaApp;
@@ -496,12 +497,22 @@ namespace KMobile
 			}
 		}
 
+		//Until the password is given, no postback but the Login command is raised, so no other form can be reached.
+		protected override void RaisePostBackEvent(IPostBackEventHandler sourceControl, string eventArgument)
+		{
+			if (sourceControl == cmdPass || Session[PASSWORD_GIVEN] != null || (Config != null && !Config.Details.Login.Authentication.bPasswordRequired))
+			{
+				base.RaisePostBackEvent(sourceControl, eventArgument);
+			}
+		}
+
 		private void cmdPass_Click(object sender, System.EventArgs e)
 		{
 			if (Config.Details.Login.Authentication.sPassword == tbPassword.Text)
 			{
 				Session.Clear();
 				EmptyViewStateExceptFor();//===========Empty anything that set up from if hit the backspace button before submitting to Pass Screen.
+				Session[PASSWORD_GIVEN] = true;
 
                 this.ActiveForm = Form_Main;
 				return;
@@ -1883,6 +1894,7 @@ namespace KMobile
 		private void EmptySessionExceptFor(params string[] Excludes)
 		{
 			Hashtable tmpStash = new Hashtable();//=========Store anything that you DON't want to erase first.
+			if (Session[PASSWORD_GIVEN] != null) tmpStash.Add(PASSWORD_GIVEN, true);//=========The password stays given for the session.
 			if (Excludes.Length > 0)
 			{
 				foreach (string sExcludes in Excludes)

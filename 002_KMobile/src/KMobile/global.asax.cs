@@ -41,7 +41,9 @@ namespace KMobile
             {
                 // The count is updated before the controller lookup so that it still changes if
                 // the lookup or the call throws.
+                Application.Lock();
                 Application["SESSION_COUNT"] = (int) Application["SESSION_COUNT"] + 1;
+                Application.UnLock();
 
                 CKazaaApp kazaa_app = (CKazaaApp) Application["KAZAA_CONTROL"];
                 
@@ -68,7 +70,9 @@ namespace KMobile
             try
             {
                 // Clamped at zero, so the count never goes negative.
+                Application.Lock();
                 Application["SESSION_COUNT"] = System.Math.Max(0, (int) Application["SESSION_COUNT"] - 1);
+                Application.UnLock();
                 
                 CKazaaApp kazaa_app = (CKazaaApp) Application["KAZAA_CONTROL"];
                 
