@@ -38,5 +38,21 @@ namespace KW.Tests
 			Assert.Equal(new uint[] {4, 1, 3, 2}, Sorted(KazaaResults.ResultDisplayStyle.LargestSize));
 			Assert.Equal(new uint[] {3, 1, 4, 2}, Sorted(KazaaResults.ResultDisplayStyle.HighestAvailability));
 		}
+
+		[Fact]
+		public void EmptyTitlesCompareEqualAndAFractionOrSignSortsAsNoNumber()
+		{
+			CKWrapper_SearchMatch untitled = Match(1, "", "", "", "", "");
+			KazaaResultComparer comparer = new KazaaResultComparer();
+			KazaaResultComparer.ResultsDisplayStyle = (byte)KazaaResults.ResultDisplayStyle.TitleAscending;
+			Assert.Equal(0, comparer.Compare(untitled, Match(2, "", "", "", "", "")));
+			KazaaResultComparer.ResultsDisplayStyle = (byte)KazaaResults.ResultDisplayStyle.TitleDescending;
+			Assert.Equal(0, comparer.Compare(untitled, untitled));
+
+			KazaaResultComparer.ResultsDisplayStyle = (byte)KazaaResults.ResultDisplayStyle.HighestBandwidth;
+			Assert.Equal(-1, comparer.Compare(Match(3, "a", "", "", "", "10"), Match(4, "b", "", "", "", "1.5")));
+			KazaaResultComparer.ResultsDisplayStyle = (byte)KazaaResults.ResultDisplayStyle.LargestSize;
+			Assert.Equal(1, comparer.Compare(Match(5, "a", "", "-3 KB", "", ""), Match(6, "b", "", "7 KB", "", "")));
+		}
 	}
 }

@@ -29,6 +29,7 @@ namespace KW.Tests
 			Assert.Equal(7, config.Details.Performance.ContentDisplayed.Count);
 			CItemDisplayed[] summary = (CItemDisplayed[])config.Details.Performance.ContentDisplayed[(int)DETAILS_CONST.SUMMARY_DISPLAY];
 			Assert.Equal("Title", summary[(int)DETAILS_CONST.TITLE_INDEX].sName);
+			Assert.True(summary[0] != null && !(summary[0] == null));
 			CItemDisplayed[] menu = (CItemDisplayed[])config.Details.Performance.ContentDisplayed[(int)DETAILS_CONST.MAIN_MENU];
 			Assert.Equal("#Form_TransfersMenu", menu[1].sID);
 			int[] lengths = new int[6];

@@ -144,7 +144,8 @@ namespace KWConfig
 		public static bool operator == (CItemDisplayed a, CItemDisplayed b)
 		{
 			// Two items compare as equal whenever their bDisplayed flags match; name and ID are
-			// not compared.
+			// not compared. A null item equals only null.
+			if ((object)a == null || (object)b == null) return ((object)a == (object)b);
 			return (a.bDisplayed == b.bDisplayed);
 		}
 		/// <summary>make compiler warning go away</summary>
@@ -158,7 +159,7 @@ namespace KWConfig
 		public static bool operator != (CItemDisplayed a, CItemDisplayed b)
 		{
 			// This is the negation of ==, so it also looks only at bDisplayed.
-			return !(a.bDisplayed == b.bDisplayed);
+			return !(a == b);
 		}
 		/// <summary>make compiler warning go away</summary>
 		public override int GetHashCode ()

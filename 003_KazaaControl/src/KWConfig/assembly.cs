@@ -241,9 +241,10 @@ namespace KWConfig
 				// Type lookup does not throw when the name cannot be resolved; a null result falls
 				// through to the exception below, so an unknown type rejects the whole file.
 				Type t = Type.GetType(typeName + ", " + assemblyName, false);
-				// Delegate types are refused even when they belong to an allowed assembly or
-				// namespace, so no deserialized field can carry a callable target.
-				if(t != null && !typeof(Delegate).IsAssignableFrom(t))
+				// Delegate types, and the holder a serialized delegate is written as, are refused even
+				// when they belong to an allowed assembly or namespace, so no deserialized field can
+				// carry a callable target.
+				if(t != null && !typeof(Delegate).IsAssignableFrom(t) && !t.FullName.StartsWith("System.DelegateSerializationHolder"))
 				{
 					// Types from this assembly, which holds every settings class, are accepted.
 					if(t.Assembly == typeof(CConfig).Assembly)

@@ -74,9 +74,9 @@ namespace KazaaControl
 		//-----------------------------------------------------------------------
 		public string GetKazaaFileType ()
 		{
-			// With a NOT_SET filename, "<not set>" has no extension, so the type becomes "Other".
+			// A NOT_SET filename is no path and has no extension, so the type becomes "Other".
 			// Upper-casing the extension makes the lookup ignore case, e.g. ".mp3" matches ".MP3".
-			return GetKazaaType (System.IO.Path.GetExtension(Filename).ToUpper());
+			return GetKazaaType ((Filename == NOT_SET) ? "" : System.IO.Path.GetExtension(Filename).ToUpper());
 		} // GetKazaaFileType
 		
 		// -----------------------------------------------------------------------

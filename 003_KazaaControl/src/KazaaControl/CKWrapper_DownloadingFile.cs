@@ -90,8 +90,8 @@ namespace KazaaControl
 		public string GetKazaaFileType ()
 		{
 			// This class keeps no type field, so the type is worked out from the current filename
-			// on every call.
-			return GetKazaaType (System.IO.Path.GetExtension(Filename).ToUpper());
+			// on every call. A NOT_SET filename is no path and has no extension.
+			return GetKazaaType ((Filename == NOT_SET) ? "" : System.IO.Path.GetExtension(Filename).ToUpper());
 		} // GetKazaaFileType
 		
 		// -----------------------------------------------------------------------

@@ -80,8 +80,8 @@ namespace KazaaControl
 		//-----------------------------------------------------------------------
 		private int CompareForBestIntegrity (CKWrapper_SearchMatch matchA, CKWrapper_SearchMatch matchB)
 		{
-			// With -1 as the default, an A that is not one of the three known levels sorts ahead
-			// of a B that is also not a known level. Example: A "" against B "Unknown" returns -1.
+			// With -1 as the default, a known level in A sorts ahead of a B that is not one of the
+			// three known levels; two values that are neither compare equal.
 			int intStatus = -1;
 
 			// A null match is treated like an entry with no integrity value. Only the integrity,
@@ -132,6 +132,11 @@ namespace KazaaControl
 				}
 			}
 			
+			else if (strIntegrityA != INTEGRITY_EXCELLENT && strIntegrityA != INTEGRITY_AVERAGE && strIntegrityA != INTEGRITY_POOR)
+			{
+				intStatus = 0;
+			}
+			
 			
 			// Equal strings always compare equal, including two empty or unknown values. This
 			// repeats the 0 already set in the branches above for equal known levels.
@@ -155,9 +160,8 @@ namespace KazaaControl
 			string strTitleA = UseKazaaValue (matchA.Title);
 			string strTitleB = UseKazaaValue (matchB.Title);
 				
-			// An empty B title returns 1, which sorts B ahead of A. This holds even when A is also
-			// empty, so two empty titles compare as 1 in both directions.
-			if (strTitleB.Length == 0) return 1;
+			// An empty B title returns 1, which sorts B ahead of A; two empty titles compare equal.
+			if (strTitleB.Length == 0) return (strTitleA.Length > 0) ? 1 : 0;
 			
 			// Titles are compared without regard to case. CaseInsensitiveComparer takes its
 			// culture from the current thread.
@@ -179,8 +183,8 @@ namespace KazaaControl
 			string strTitleB = UseKazaaValue (matchB.Title);
 				
 			// This mirrors the ascending check but tests A: an empty A title returns 1 and sorts
-			// after B.
-			if (strTitleA.Length == 0) return 1;
+			// after B; two empty titles compare equal.
+			if (strTitleA.Length == 0) return (strTitleB.Length > 0) ? 1 : 0;
 			
 			IComparer comparer = new System.Collections.CaseInsensitiveComparer ();
 			
@@ -205,9 +209,8 @@ namespace KazaaControl
 			uint nA = 0;
 			uint nB = 0;
 			
-			// IsNumeric accepts any double that the invariant culture can parse, but UInt32.Parse
-			// is stricter. Input such as "1.5", "-3" or a value above uint.MaxValue passes the
-			// check and then throws here.
+			// IsNumeric accepts only what UInt32.Parse accepts; anything else, such as "1.5", "-3"
+			// or a value above uint.MaxValue, counts as 0.
 			if (IsNumeric (strBandwidthA)) nA = UInt32.Parse (strBandwidthA);
 			if (IsNumeric (strBandwidthB)) nB = UInt32.Parse (strBandwidthB);
 			
@@ -326,13 +329,10 @@ namespace KazaaControl
 		//-----------------------------------------------------------------------
 		private bool IsNumeric (Object Expression)
 		{
-			double doubleResult;
-			// NumberStyles.Any allows signs, decimal points, exponents, currency symbols and
-			// thousands separators. A true result here does not mean the text fits a uint.
-			bool bIsNumeric = Double.TryParse (Convert.ToString (Expression),
-											   System.Globalization.NumberStyles.Any,
-											   System.Globalization.NumberFormatInfo.InvariantInfo,
-											   out doubleResult);
+			uint uintResult;
+			// The same test as UInt32.Parse makes: a whole number that fits a uint, so the parse
+			// that follows a true result cannot throw.
+			bool bIsNumeric = UInt32.TryParse (Convert.ToString (Expression), out uintResult);
 			
 			return bIsNumeric;
 		} // IsNumeric
