@@ -227,7 +227,8 @@ namespace ConfigurationsWindow
 			bool bChanged = false;
 			string sCurrentInput = (byStorageArea == 1) ? ItemCollection[Tag].sUserInput1 : ItemCollection[Tag].sUserInput2;
 
-			if (((TextBox)sender).Text.ToLower() != sCurrentInput.ToLower())
+			// A blank or placeholder box reads as the empty string it stores.
+			if ((IsTextBoxNotSet(sender) ? "" : ((TextBox)sender).Text).ToLower() != sCurrentInput.ToLower())
 			{
 				bChanged = true;
 

@@ -45,6 +45,9 @@ namespace ConfigurationsWindow
 		{
 			if( disposing )
 			{
+				// The timer is not among the components; disposing it stops it, so it no longer
+				// calls into this form.
+				timer1.Dispose();
 				if (components != null) 
 				{
 					components.Dispose();

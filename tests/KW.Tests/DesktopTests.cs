@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Diagnostics;
 using System.IO;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using ConfigurationsWindow;
@@ -97,6 +98,7 @@ namespace KW.Tests
 
 			Assert.True(bStopped);
 			Assert.True(waiting.IsDisposed);
+			Assert.False(((System.Timers.Timer)typeof(Form_WaitingForKazaa).GetField("timer1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(waiting)).Enabled);
 		}
 
 		/// <summary>A copy of the desktop program on its own ports, with a short shutdown delay.</summary>

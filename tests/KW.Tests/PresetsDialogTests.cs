@@ -51,6 +51,7 @@ namespace KW.Tests
 			Control<ComboBox>("cbAudioSize1").SelectedIndex = 2;
 			Control<ComboBox>("cbAudioSize2").SelectedIndex = 5;
 			Control<TextBox>("tbAudioAlbum").Text = "   ";
+			Control<TextBox>("tbPlaylistsYear1").Text = "1980";
 			Click("butAccept");
 
 			Assert.True(CConfig.bModified);
@@ -63,6 +64,8 @@ namespace KW.Tests
 			Assert.False(Preset(0, 2).bBeingUsed);
 			Assert.Equal("", Preset(0, 2).sUserInput1);
 			Assert.Equal("2", Preset(1, 2).sUserInput1);
+			Assert.True(Preset(5, 5).bBeingUsed);
+			Assert.Equal("1980", Preset(5, 5).sUserInput1);
 		}
 
 		[Fact]
