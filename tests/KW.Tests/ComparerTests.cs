@@ -4,7 +4,7 @@ using Xunit;
 
 namespace KW.Tests
 {
-	/// <summary>J6: sorting search matches in each display style.</summary>
+	/// <summary>Sorting search matches in each display style.</summary>
 	public class ComparerTests
 	{
 		private static CKWrapper_SearchMatch Match(uint id, string title, string integrity, string size, string user, string bandwidth)

@@ -10,7 +10,7 @@ using Xunit;
 
 namespace KW.Tests
 {
-	/// <summary>J1-J3: the settings file beside the running exe, the log and the shutdown request.</summary>
+	/// <summary>The settings file beside the running exe, the log and the shutdown request.</summary>
 	public class ConfigTests : IDisposable
 	{
 		private static readonly string CfgPath = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "kw.cfg");

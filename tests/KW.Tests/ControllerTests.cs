@@ -11,7 +11,7 @@ using Xunit;
 
 namespace KW.Tests
 {
-	/// <summary>J7-J11: CKazaaApp driving the client stand-in, hosted here over .NET Remoting.</summary>
+	/// <summary>CKazaaApp driving the client stand-in, hosted here over .NET Remoting.</summary>
 	public class ControllerTests : IDisposable
 	{
 		private const string URL = "tcp://localhost:18086/P2PClient";

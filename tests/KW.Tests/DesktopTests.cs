@@ -11,7 +11,7 @@ using Xunit;
 
 namespace KW.Tests
 {
-	/// <summary>J12, J13 and J15: the desktop program's start, its client entries and its waiting window.</summary>
+	/// <summary>The desktop program's start, its client entries and its waiting window.</summary>
 	public class DesktopTests
 	{
 		/// <summary>Copies a build output folder into a new temporary folder.</summary>

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace KW.Tests
 {
-	/// <summary>J23: the installer step rewrites the host of kw.config's client URLs.</summary>
+	/// <summary>The installer step rewrites the host of kw.config's client URLs.</summary>
 	public class InstallerTests
 	{
 		// One copy of the site's assembly in a bin folder, with kw.config beside that folder.

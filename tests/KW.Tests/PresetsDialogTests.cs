@@ -5,7 +5,7 @@ using Xunit;
 
 namespace KW.Tests
 {
-	/// <summary>J14: the preset search options dialog over the settings' presets (under Xvfb).</summary>
+	/// <summary>The preset search options dialog over the settings' presets (under Xvfb).</summary>
 	public class PresetsDialogTests
 	{
 		private readonly CConfigFile settings = new CConfigFile();

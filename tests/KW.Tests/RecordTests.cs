@@ -4,7 +4,7 @@ using Xunit;
 
 namespace KW.Tests
 {
-	/// <summary>J4 and J5: the search option tables and the result records.</summary>
+	/// <summary>The search option tables and the result records.</summary>
 	public class RecordTests
 	{
 		[Fact]

@@ -171,7 +171,7 @@ namespace KW.Tests
 		}
 	}
 
-	/// <summary>J17-J22: the mobile site end to end, over HTTP with a phone's user agent.</summary>
+	/// <summary>The mobile site end to end, over HTTP with a phone's user agent.</summary>
 	public class SiteTests : IClassFixture<SiteFixture>
 	{
 		private readonly SiteFixture site;
