@@ -427,15 +427,13 @@ namespace KMobile
 			{
 				if (Application[CONFIG] == null || !((CConfig)Application[CONFIG]).bOnline)//===================Determines whether or not the gateway is online.
 				{
-					MobilePage mp = this;
-                    mp.ActiveForm = Form_NotOnline;
+					this.ActiveForm = Form_NotOnline;
 					return;
 				}
 			}
 			catch
 			{
-				MobilePage mp = this;
-                mp.ActiveForm = Form_NotOnline;
+				this.ActiveForm = Form_NotOnline;
 				return;
 			}
 
@@ -451,8 +449,7 @@ namespace KMobile
 
 			if (!IsPostBack && ((int)Application[SESSION_COUNT]) > Config.Details.Login.nMaxUsers)
 			{
-				MobilePage mp = this;
-                mp.ActiveForm = Form_MaxReached;
+				this.ActiveForm = Form_MaxReached;
 				return;
 			}
 		}
@@ -764,12 +761,10 @@ namespace KMobile
 			this.lstReview.Items.Clear();//============any hit on review button should clear out beforehand
 			if (CurrentOptions != null && CurrentPresets != null)
 			{
-				CKItemOption curOpt;
 				CItemOption preOpt;
 				MobileListItem li;
-				foreach (CKItemOption tmpCur in CurrentOptions)
+				foreach (CKItemOption curOpt in CurrentOptions)
 				{
-					curOpt = tmpCur;
 					preOpt = CurrentPresets[nIndex];
 					if (curOpt.bBeingUsed || preOpt.bBeingUsed)
 					{
