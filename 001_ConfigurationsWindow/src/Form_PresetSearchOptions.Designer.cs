@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Drawing;
 using System.Windows.Forms;
+using KazaaControl;
 using KWConfig;
 
 namespace ConfigurationsWindow
@@ -102,12 +103,12 @@ namespace ConfigurationsWindow
 
 		public Form_PresetSearchOptions(ArrayList PresetSearchOptions)
 		{
-			AudioItems = (CItemOption[])PresetSearchOptions[0];
-			VideoItems = (CItemOption[])PresetSearchOptions[1];
-			ImagesItems = (CItemOption[])PresetSearchOptions[2];
-			DocumentsItems = (CItemOption[])PresetSearchOptions[3];
-			SoftwareItems = (CItemOption[])PresetSearchOptions[4];
-			PlaylistsItems = (CItemOption[])PresetSearchOptions[5];
+			AudioItems = (CItemOption[])PresetSearchOptions[CKWrapper_SearchOptions.OPTIONS_AUDIO];
+			VideoItems = (CItemOption[])PresetSearchOptions[CKWrapper_SearchOptions.OPTIONS_VIDEO];
+			ImagesItems = (CItemOption[])PresetSearchOptions[CKWrapper_SearchOptions.OPTIONS_IMAGES];
+			DocumentsItems = (CItemOption[])PresetSearchOptions[CKWrapper_SearchOptions.OPTIONS_DOCUMENTS];
+			SoftwareItems = (CItemOption[])PresetSearchOptions[CKWrapper_SearchOptions.OPTIONS_SOFTWARE];
+			PlaylistsItems = (CItemOption[])PresetSearchOptions[CKWrapper_SearchOptions.OPTIONS_PLAYLISTS];
 
 			InitializeComponent();
 		}

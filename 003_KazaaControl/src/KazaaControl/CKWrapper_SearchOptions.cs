@@ -14,8 +14,8 @@ namespace KazaaControl
 		public const byte OPTIONS_AUDIO     = 0;
 		/// <summary>
 		/// The category values double as positions in Options. Each Create method inserts its table
-		/// at the matching index, so renumbering a category without changing the Insert call in its
-		/// method leaves the indexer returning the wrong table.
+		/// at its category's value, so the values must stay 0 to 5 in the order CreateSearchOptions
+		/// calls the methods.
 		/// </summary>
 		public const byte OPTIONS_VIDEO     = 1;
 		public const byte OPTIONS_IMAGES    = 2;
@@ -292,8 +292,8 @@ namespace KazaaControl
 			items[Convert.ToInt32(ITEM_OA_SIZE)].sUserInput2     = "";
 
 			// This is the first insert, so the list is empty and index 0 is the only valid
-			// position. It matches OPTIONS_AUDIO.
-			Options.Insert(0, items);
+			// position.
+			Options.Insert(OPTIONS_AUDIO, items);
 		}
 
 
@@ -377,8 +377,8 @@ namespace KazaaControl
 			items[Convert.ToInt32(ITEM_OV_SIZE)].sUserInput1      = "";
 			items[Convert.ToInt32(ITEM_OV_SIZE)].sUserInput2      = "";
 
-			// Valid only after the audio table is in place at index 0. This matches OPTIONS_VIDEO.
-			Options.Insert(1, items);
+			// Valid only after the audio table is in place at index 0.
+			Options.Insert(OPTIONS_VIDEO, items);
 		}
 
 
@@ -460,8 +460,8 @@ namespace KazaaControl
 			items[Convert.ToInt32(ITEM_OI_SIZE)].sUserInput1         = "";
 			items[Convert.ToInt32(ITEM_OI_SIZE)].sUserInput2         = "";
 
-			// Valid only once two tables precede it. This matches OPTIONS_IMAGES.
-			Options.Insert(2, items);
+			// Valid only once two tables precede it.
+			Options.Insert(OPTIONS_IMAGES, items);
 		}
 
 
@@ -553,8 +553,8 @@ namespace KazaaControl
 			items[Convert.ToInt32(ITEM_OD_VERSION)].sUserInput1   = "";
 			items[Convert.ToInt32(ITEM_OD_VERSION)].sUserInput2   = "";
 
-			// Valid only once three tables precede it. This matches OPTIONS_DOCUMENTS.
-			Options.Insert(3, items);
+			// Valid only once three tables precede it.
+			Options.Insert(OPTIONS_DOCUMENTS, items);
 		}
 
 
@@ -621,8 +621,8 @@ namespace KazaaControl
 			items[Convert.ToInt32(ITEM_OS_SIZE)].sUserInput1      = "";
 			items[Convert.ToInt32(ITEM_OS_SIZE)].sUserInput2      = "";
 
-			// Valid only once four tables precede it. This matches OPTIONS_SOFTWARE.
-			Options.Insert(4, items);
+			// Valid only once four tables precede it.
+			Options.Insert(OPTIONS_SOFTWARE, items);
 		}
 
 
@@ -692,8 +692,7 @@ namespace KazaaControl
 
 
 			// This is the last insert, which leaves Options with six entries before it is trimmed.
-			// It matches OPTIONS_PLAYLISTS.
-			Options.Insert(5, items);
+			Options.Insert(OPTIONS_PLAYLISTS, items);
 		}
 
 
