@@ -174,10 +174,10 @@ namespace KazaaControl
 			{
 				if (id.Length > 0)
 				{
-					Type SearchMatch = typeof(CKWrapper_CompletedFile);
+					Type myType = typeof(CKWrapper_CompletedFile);
 					// The field is looked up as "_s" + id. Example: id "Title" reads _sTitle. A
 					// name with no matching field returns null, and so does an empty id.
-					System.Reflection.FieldInfo _field = SearchMatch.GetField ("_s" + id,
+					System.Reflection.FieldInfo _field = myType.GetField ("_s" + id,
 																				System.Reflection.BindingFlags.Instance |
 																				System.Reflection.BindingFlags.NonPublic);
 					if (_field != null)
@@ -198,8 +198,8 @@ namespace KazaaControl
 					if (id == "Downloaded/Total Size") id = "Size";
 					if (id == "Time Remaining") id = "Time";
 					
-					Type SearchMatch = typeof(CKWrapper_CompletedFile);
-					System.Reflection.FieldInfo _field = SearchMatch.GetField ("_s" + id,
+					Type myType = typeof(CKWrapper_CompletedFile);
+					System.Reflection.FieldInfo _field = myType.GetField ("_s" + id,
 																				System.Reflection.BindingFlags.Instance |
 																				System.Reflection.BindingFlags.NonPublic);
 					if (_field != null)

@@ -182,16 +182,16 @@ namespace KazaaControl
 		{
 			// Can be use as:
 			//
-			// string strFilename = SearchMatch["Filename"];
+			// string strFilename = thisObject["Filename"];
 			//
 			get
 			{
 				if (id.Length > 0)
 				{
-					Type SearchMatch = typeof(CKWrapper_DownloadingFile);
+					Type myType = typeof(CKWrapper_DownloadingFile);
 					// The field is looked up as "_s" + id. Example: "Status" reads _sStatus. An
 					// unknown or empty id returns null.
-					System.Reflection.FieldInfo _field = SearchMatch.GetField ("_s" + id,
+					System.Reflection.FieldInfo _field = myType.GetField ("_s" + id,
 																				System.Reflection.BindingFlags.Instance |
 																				System.Reflection.BindingFlags.NonPublic);
 					if (_field != null)
@@ -211,8 +211,8 @@ namespace KazaaControl
 					if (id == "Downloaded/Total Size") id = "Size";
 					if (id == "Time Remaining") id = "Time";
 					
-					Type SearchMatch = typeof(CKWrapper_DownloadingFile);
-					System.Reflection.FieldInfo _field = SearchMatch.GetField ("_s" + id,
+					Type myType = typeof(CKWrapper_DownloadingFile);
+					System.Reflection.FieldInfo _field = myType.GetField ("_s" + id,
 																				System.Reflection.BindingFlags.Instance |
 																				System.Reflection.BindingFlags.NonPublic);
 					if (_field != null)

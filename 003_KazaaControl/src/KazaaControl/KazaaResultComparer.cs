@@ -87,8 +87,8 @@ namespace KazaaControl
 			// A null match is treated like an entry with no integrity value. Only the integrity,
 			// bandwidth, size and availability comparisons guard against null; the title
 			// comparisons do not.
-			string strIntegrityA = ((Object)matchA != null) ? UseKazaaValue (matchA.Integrity) : "";
-			string strIntegrityB = ((Object)matchB != null) ? UseKazaaValue (matchB.Integrity) : "";
+			string strIntegrityA = (matchA != null) ? UseKazaaValue (matchA.Integrity) : "";
+			string strIntegrityB = (matchB != null) ? UseKazaaValue (matchB.Integrity) : "";
 			
 			// there are 6 possible combos for 'level of integrity between two items': AA AE AP EE EP PP
 			// our primary loop will be either "Excellent", "Average", or "Poor"
@@ -203,8 +203,8 @@ namespace KazaaControl
 		//-----------------------------------------------------------------------
 		private int CompareForHighestBandwidth (CKWrapper_SearchMatch matchA, CKWrapper_SearchMatch matchB)
 		{
-			string strBandwidthA = ((Object)matchA != null) ? UseKazaaValue (matchA.Bandwidth) : "";
-			string strBandwidthB = ((Object)matchB != null) ? UseKazaaValue (matchB.Bandwidth) : "";
+			string strBandwidthA = (matchA != null) ? UseKazaaValue (matchA.Bandwidth) : "";
+			string strBandwidthB = (matchB != null) ? UseKazaaValue (matchB.Bandwidth) : "";
 			
 			uint nA = 0;
 			uint nB = 0;
@@ -239,8 +239,8 @@ namespace KazaaControl
 		//-----------------------------------------------------------------------
 		private int CompareForLargestSize (CKWrapper_SearchMatch matchA, CKWrapper_SearchMatch matchB)
 		{
-			string strSizeA = ((Object)matchA != null) ? UseKazaaValue (matchA.Size) : "";
-			string strSizeB = ((Object)matchB != null) ? UseKazaaValue (matchB.Size) : "";
+			string strSizeA = (matchA != null) ? UseKazaaValue (matchA.Size) : "";
+			string strSizeB = (matchB != null) ? UseKazaaValue (matchB.Size) : "";
 			
 			// Thousands separators and a "KB" unit are removed before parsing. Example: "1,234 KB"
 			// becomes "1234". Text in any other unit is not numeric and sorts as 0.
@@ -277,8 +277,8 @@ namespace KazaaControl
 		private int CompareForHighestAvailability (CKWrapper_SearchMatch matchA, CKWrapper_SearchMatch matchB)
 		{
 			// Availability is read from the User field of the match.
-			string strAvailabilityA = ((Object)matchA != null) ? UseKazaaValue (matchA.User) : "";	// User not Result
-			string strAvailabilityB = ((Object)matchB != null) ? UseKazaaValue (matchB.User) : "";
+			string strAvailabilityA = (matchA != null) ? UseKazaaValue (matchA.User) : "";	// User not Result
+			string strAvailabilityB = (matchB != null) ? UseKazaaValue (matchB.User) : "";
 			
 			// Example: "12 Users" becomes "12". Text that is left but is not a number counts as 1,
 			// and empty text counts as 0, so an entry with any text sorts above an empty one.
