@@ -54,11 +54,11 @@ namespace P2PClient
 		public Hashtable[] Search(string sText, int nType, string[][] aOptions)
 		{
 			ArrayList found = new ArrayList();
-			string sText2 = (sText ?? "").Trim().ToLower();
+			string sLowerText = (sText ?? "").Trim().ToLower();
 			foreach (Hashtable row in _alCatalog)
 			{
 				bool bMatch = nType <= 0 || (string)row["Media"] == MEDIA[nType - 1];
-				bMatch &= sText2.Length == 0 || ((string)row["Title"] + "\t" + row["Artist"] + "\t" + row["Album"] + "\t" + row["Developer"] + "\t" + row["Filename"]).ToLower().IndexOf(sText2) >= 0;
+				bMatch &= sLowerText.Length == 0 || ((string)row["Title"] + "\t" + row["Artist"] + "\t" + row["Album"] + "\t" + row["Developer"] + "\t" + row["Filename"]).ToLower().IndexOf(sLowerText) >= 0;
 				foreach (string[] option in aOptions)
 				{
 					bMatch &= OptionMatches(row, option[0], option[1], option[2]);

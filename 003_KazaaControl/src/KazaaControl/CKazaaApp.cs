@@ -149,32 +149,32 @@ namespace KazaaControl
 			switch ((CKSearch.SearchType)nTypeIndex)
 			{
 				case CKSearch.SearchType.SEARCH_AUDIO:
-					match.AudioMatch(F(row, "Title"), F(row, "Integrity"), F(row, "Artist"), sSize, sUser, sETA, sBandwidth, F(row, "Filename"), F(row, "Category"), F(row, "Album"), F(row, "Quality"), F(row, "Length"));
+					match.AudioMatch(Field(row, "Title"), Field(row, "Integrity"), Field(row, "Artist"), sSize, sUser, sETA, sBandwidth, Field(row, "Filename"), Field(row, "Category"), Field(row, "Album"), Field(row, "Quality"), Field(row, "Length"));
 					break;
 				case CKSearch.SearchType.SEARCH_VIDEO:
-					match.VideoMatch(F(row, "Title"), F(row, "Integrity"), F(row, "Artist"), sSize, sUser, sETA, sBandwidth, F(row, "Type"), F(row, "Category"), F(row, "Filename"), F(row, "Language"), F(row, "Length"), F(row, "Resolution"));
+					match.VideoMatch(Field(row, "Title"), Field(row, "Integrity"), Field(row, "Artist"), sSize, sUser, sETA, sBandwidth, Field(row, "Type"), Field(row, "Category"), Field(row, "Filename"), Field(row, "Language"), Field(row, "Length"), Field(row, "Resolution"));
 					break;
 				case CKSearch.SearchType.SEARCH_IMAGES:
-					match.ImageMatch(F(row, "Title"), F(row, "Integrity"), F(row, "Artist"), sSize, sUser, sETA, sBandwidth, F(row, "Type"), F(row, "Category"), F(row, "Filename"), F(row, "Album"), F(row, "Resolution"), F(row, "Colors"));
+					match.ImageMatch(Field(row, "Title"), Field(row, "Integrity"), Field(row, "Artist"), sSize, sUser, sETA, sBandwidth, Field(row, "Type"), Field(row, "Category"), Field(row, "Filename"), Field(row, "Album"), Field(row, "Resolution"), Field(row, "Colors"));
 					break;
 				case CKSearch.SearchType.SEARCH_DOCUMENTS:
-					match.DocumentMatch(F(row, "Title"), F(row, "Integrity"), F(row, "Artist"), sSize, sUser, sETA, sBandwidth, F(row, "Type"), F(row, "Category"), F(row, "Filename"), F(row, "Language"), F(row, "Year"), F(row, "Version"));
+					match.DocumentMatch(Field(row, "Title"), Field(row, "Integrity"), Field(row, "Artist"), sSize, sUser, sETA, sBandwidth, Field(row, "Type"), Field(row, "Category"), Field(row, "Filename"), Field(row, "Language"), Field(row, "Year"), Field(row, "Version"));
 					break;
 				case CKSearch.SearchType.SEARCH_SOFTWARE:
-					match.SoftwareMatch(F(row, "Title"), F(row, "Integrity"), F(row, "Developer"), sSize, sUser, sETA, sBandwidth, F(row, "Category"), F(row, "Filename"), F(row, "OS"), F(row, "Year"), F(row, "Version"));
+					match.SoftwareMatch(Field(row, "Title"), Field(row, "Integrity"), Field(row, "Developer"), sSize, sUser, sETA, sBandwidth, Field(row, "Category"), Field(row, "Filename"), Field(row, "OS"), Field(row, "Year"), Field(row, "Version"));
 					break;
 				case CKSearch.SearchType.SEARCH_PLAYLISTS:
-					match.PlaylistMatch(F(row, "Title"), F(row, "Integrity"), F(row, "Artist"), sSize, sUser, F(row, "Album"), sETA, sBandwidth, F(row, "Category"), F(row, "Filename"));
+					match.PlaylistMatch(Field(row, "Title"), Field(row, "Integrity"), Field(row, "Artist"), sSize, sUser, Field(row, "Album"), sETA, sBandwidth, Field(row, "Category"), Field(row, "Filename"));
 					break;
 				default:
-					match.EverythingMatch(F(row, "Title"), F(row, "Integrity"), F(row, "Artist"), sSize, sUser, sETA, sBandwidth, F(row, "Filename"), F(row, "Category"), F(row, "Media"));
+					match.EverythingMatch(Field(row, "Title"), Field(row, "Integrity"), Field(row, "Artist"), sSize, sUser, sETA, sBandwidth, Field(row, "Filename"), Field(row, "Category"), Field(row, "Media"));
 					break;
 			}
 			return match;
 		}
 
 		/// <summary>A row's field, empty when the row lacks it.</summary>
-		private static string F(Hashtable row, string sField)
+		private static string Field(Hashtable row, string sField)
 		{
 			return row[sField] != null ? (string)row[sField] : "";
 		}
@@ -203,7 +203,7 @@ namespace KazaaControl
 				ArrayList list = new ArrayList();
 				foreach (Hashtable row in Client.GetTransfers())
 				{
-					CKWrapper_DownloadingFile file = new CKWrapper_DownloadingFile((uint)row["Handle"], F(row, "Title"), F(row, "Filename"), F(row, "Size"), F(row, "Speed"), F(row, "Time"), F(row, "Status"));
+					CKWrapper_DownloadingFile file = new CKWrapper_DownloadingFile((uint)row["Handle"], Field(row, "Title"), Field(row, "Filename"), Field(row, "Size"), Field(row, "Speed"), Field(row, "Time"), Field(row, "Status"));
 					bool bCompleted = file.Status == CKWrapper_DownloadingFile.STATUS_COMPLETED;
 					bool bActive = file.Status == CKWrapper_DownloadingFile.STATUS_DOWNLOADING || file.Status == CKWrapper_DownloadingFile.STATUS_CONNECTING;
 
