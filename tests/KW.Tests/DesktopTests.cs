@@ -104,7 +104,7 @@ namespace KW.Tests
 		/// <summary>A copy of the desktop program on its own ports, with a short shutdown delay.</summary>
 		internal static string DesktopCopy(int nPort)
 		{
-			string sFolder = CopyFolder(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "..", "001_ConfigurationsWindow", "src", "bin", "Debug", "net48"));
+			string sFolder = CopyFolder(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "..", "src", "ConfigurationsWindow", "bin", "Debug", "net48"));
 			string sConfig = Path.Combine(sFolder, "ConfigurationsWindow.exe.config");
 			File.WriteAllText(sConfig, File.ReadAllText(sConfig).Replace("8085", nPort.ToString()).Replace("8086", (nPort + 1).ToString()).Replace("\"30\"", "\"1\""));
 			string sClientConfig = Path.Combine(sFolder, "P2PClient.exe.config");

@@ -16,7 +16,7 @@ namespace KW.Tests
 
 		public InstallerTests()
 		{
-			string sBuilt = Path.Combine(SiteFixture.Root, "002_KMobile", "src", "KMobile");
+			string sBuilt = Path.Combine(SiteFixture.Root, "src", "KMobile");
 			if (installerType == null)
 			{
 				Directory.CreateDirectory(Path.Combine(Site, "bin"));

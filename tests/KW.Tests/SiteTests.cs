@@ -123,7 +123,7 @@ namespace KW.Tests
 
 		private void RunScript(string sArgs)
 		{
-			ProcessStartInfo info = new ProcessStartInfo("sh", Path.Combine(Root, "002_KMobile", "run-site.sh") + " " + sArgs);
+			ProcessStartInfo info = new ProcessStartInfo("sh", Path.Combine(Root, "run-site.sh") + " " + sArgs);
 			info.UseShellExecute = false;
 			info.EnvironmentVariables["RUN_DIR"] = runDir;
 			Process.Start(info).WaitForExit();
